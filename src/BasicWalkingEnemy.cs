@@ -70,6 +70,7 @@ public class BasicWalkingEnemy : UnityEngine.MonoBehaviour
 	{
 		this.enemyTransform.position = this.startPosition;
 		this.rotationDirection = this.startDirection;
+		this.enemyTransform.rotation = UnityEngine.Quaternion.LookRotation(new UnityEngine.Vector3((float)this.rotationDirection, (float)0, (float)0));
 		this.speed = this.startSpeed;
 		UnityEngine.Vector3 resetPosition = this.enemyTransform.position;
 		// The reset forces z back to zero so the enemy stays in the play plane.

@@ -28,9 +28,7 @@ public class Chartboost_Spawner : UnityEngine.MonoBehaviour
 	{
 		UnityEngine.GameObject destroyObject = null;
 		
-		// This compares against null rather than assigning, so the existing object is not the one
-		// passed to Destroy.
-		if (destroyObject == UnityEngine.GameObject.Find("Chartboost"))
+		if (destroyObject = UnityEngine.GameObject.Find("Chartboost"))
 			UnityEngine.Object.Destroy(destroyObject);
 		
 		UnityEngine.GameObject newObject = UnityEngine.Object.Instantiate(this.chartboost, UnityEngine.Vector3.zero, UnityEngine.Quaternion.identity) as UnityEngine.GameObject;

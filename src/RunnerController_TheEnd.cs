@@ -75,9 +75,7 @@ public class RunnerController_TheEnd : UnityEngine.MonoBehaviour
 		this.character = (UnityEngine.CharacterController)this.GetComponent(typeof(UnityEngine.CharacterController));
 		this.characterMesh = UnityEngine.GameObject.FindGameObjectWithTag("characterMesh");
 		
-		// The presence check looks for "_AudioManager" but the component is read from
-		// "_AudioManager_TheEnd", so both objects must exist or the lookup throws.
-		if (UnityEngine.GameObject.Find("_AudioManager"))
+		if (UnityEngine.GameObject.Find("_AudioManager_TheEnd"))
 			this.audioManager = (AudioManager)UnityEngine.GameObject.Find("_AudioManager_TheEnd").GetComponent(typeof(AudioManager));
 		
 		this.characterTransform = this.transform;
@@ -253,7 +251,7 @@ public class RunnerController_TheEnd : UnityEngine.MonoBehaviour
 	
 	public virtual void Jump ()
 	{
-		if (this.positive_y)
+		if (this.positive_y && this.character.isGrounded)
 		{
 			// Upward velocity already present adds half its value to the jump; for example
 			// jumpSpeed 25 with velocity 10 gives 30.

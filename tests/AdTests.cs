@@ -51,6 +51,7 @@ public class AdTests
 
 	[Theory]
 	[InlineData(false)]
+	[InlineData(true)]
 	public void SpawnerIsKeptAndLeavesOneAdObjectAfterEachLoad (bool levelHoldsAnAdObject)
 	{
 		Scene.New("MainMenu");

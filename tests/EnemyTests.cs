@@ -40,6 +40,22 @@ public class EnemyTests
 		Assert.Equal(3.5f, enemy.transform.position.x, 3);
 	}
 
+	[Fact]
+	public void WalkingEnemyResetAfterATurnFacesAndWalksItsFirstWayAtItsSpeed ()
+	{
+		UnityEngine.GameObject enemy = WalkingEnemy();
+		enemy.SendMessage("OnTriggerEnter", Scene.Contact("isPlayerNearTrigger"));
+		enemy.SendMessage("OnTriggerEnter", Scene.Contact("enemyWalkShift"));
+		Scene.Frames(30);
+		enemy.SendMessage("OnTriggerEnter", Scene.Contact("Player"));
+
+		Scene.Post("ResetCharacter");
+		Assert.Equal(5f, enemy.transform.position.x);
+		Scene.Frames(60);
+		Assert.Equal(2f, enemy.transform.position.x, 3);
+		Assert.Equal(-1f, enemy.transform.TransformDirection(UnityEngine.Vector3.forward).x, 3);
+	}
+
 	private static EnemyArmsMoveRotate SpinningEnemy ()
 	{
 		Scene.New("Level");

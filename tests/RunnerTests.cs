@@ -66,6 +66,26 @@ public class RunnerTests
 	}
 
 	[Fact]
+	public void EndingRunnerJumpsFromTheGroundOnlyAndOnceMoreInTheAir ()
+	{
+		RunnerController_TheEnd runner = EndingRunner("_AudioManager_TheEnd", out UnityEngine.Animation animation);
+		runner.transform.position = new UnityEngine.Vector3(0f, 5f, 0f);
+		Scene.Run(runner.character, 1);
+		runner.positive_y = true;
+		Scene.Run(runner.character, 1);
+		Assert.True(runner.character.velocity.y < 0f);
+
+		float highest = 0f;
+		for (int press = 0; press < 40; press++)
+		{
+			runner.positive_y = true;
+			Scene.Run(runner.character, 5);
+			highest = System.Math.Max(highest, runner.transform.position.y);
+		}
+		Assert.InRange(highest, 4f, 8f);
+	}
+
+	[Fact]
 	public void EndingRunnerBrakesWithTheStopClipThenIdles ()
 	{
 		RunnerController_TheEnd runner = EndingRunner("_AudioManager_TheEnd", out UnityEngine.Animation animation);
@@ -110,5 +130,13 @@ public class RunnerTests
 		Scene.Run(runner.character, 120);
 		Assert.True(animation.IsPlaying("finishLevel"));
 		Assert.Equal(-1f, runner.transform.TransformDirection(UnityEngine.Vector3.forward).z, 3);
+	}
+
+	[Fact]
+	public void EndingRunnerStartsWithOnlyTheLevelsAudioManager ()
+	{
+		RunnerController_TheEnd runner = EndingRunner("_AudioManager", out UnityEngine.Animation animation);
+		Scene.Run(runner.character, 1);
+		Assert.True(animation.IsPlaying("run"));
 	}
 }
