@@ -38,7 +38,7 @@ public class BasicWalkingEnemy : UnityEngine.MonoBehaviour
 	
 	public virtual void Start ()
 	{
-		this.enemyTransform.rotation = UnityEngine.Quaternion.LookRotation(new UnityEngine.Vector3((float)this.rotationDirection, (float)0, (float)0));
+		this.enemyTransform.rotation = UnityEngine.Quaternion.LookRotation(new UnityEngine.Vector3(this.rotationDirection, 0, 0));
 		this.startSpeed = this.speed;
 	}
 	
@@ -57,7 +57,7 @@ public class BasicWalkingEnemy : UnityEngine.MonoBehaviour
 				this.moveVector = this.enemyTransform.TransformDirection(this.moveVector);
 				this.moveVector.Normalize();
 				// The downward push keeps the controller grounded on uneven floor.
-				this.moveVector -= new UnityEngine.Vector3((float)0, this.antiBumpFactor, (float)0);
+				this.moveVector -= new UnityEngine.Vector3(0, this.antiBumpFactor, 0);
 				this.moveVector = this.moveVector * this.speed;
 			}
 			
@@ -70,11 +70,11 @@ public class BasicWalkingEnemy : UnityEngine.MonoBehaviour
 	{
 		this.enemyTransform.position = this.startPosition;
 		this.rotationDirection = this.startDirection;
-		this.enemyTransform.rotation = UnityEngine.Quaternion.LookRotation(new UnityEngine.Vector3((float)this.rotationDirection, (float)0, (float)0));
+		this.enemyTransform.rotation = UnityEngine.Quaternion.LookRotation(new UnityEngine.Vector3(this.rotationDirection, 0, 0));
 		this.speed = this.startSpeed;
 		UnityEngine.Vector3 resetPosition = this.enemyTransform.position;
 		// The reset forces z back to zero so the enemy stays in the play plane.
-		resetPosition.z = (float)0;
+		resetPosition.z = 0;
 		this.enemyTransform.position = resetPosition;
 	}
 	
@@ -88,13 +88,13 @@ public class BasicWalkingEnemy : UnityEngine.MonoBehaviour
 			case "enemyWalkShift":
 				
 				this.rotationDirection *= -1;
-				this.enemyTransform.rotation = UnityEngine.Quaternion.LookRotation(new UnityEngine.Vector3((float)this.rotationDirection, (float)0, (float)0));
+				this.enemyTransform.rotation = UnityEngine.Quaternion.LookRotation(new UnityEngine.Vector3(this.rotationDirection, 0, 0));
 				break;
 				
 			case "Player":
 				
 				// Touching the player freezes the enemy until the next reset restores its speed.
-				this.speed = (float)0;
+				this.speed = 0;
 				break;
 		}
 	}

@@ -48,7 +48,7 @@ public class BulletBomb : UnityEngine.MonoBehaviour
 				this.gameObject.collider.enabled = false;
 				UnityEngine.Object.Destroy(this.gameObject.rigidbody);
 				this.particleMain.loop = false;
-				this.particleMain.gravityModifier = (float)0;
+				this.particleMain.gravityModifier = 0;
 				this.particleMain.enableEmission = false;
 				this.particleSecondary.loop = false;
 				this.particleSecondary.enableEmission = true;
@@ -64,14 +64,14 @@ public class BulletBomb : UnityEngine.MonoBehaviour
 				yield return null;
 				
 				// Layer 2 is Unity's Ignore Raycast layer; objects on it do not set off the bomb.
-				if ((int)col.gameObject.layer != 2)
+				if (col.gameObject.layer != 2)
 				{
 					yield return null;
 					this.coreObject.renderer.enabled = false;
 					this.gameObject.collider.enabled = false;
 					UnityEngine.Object.Destroy(this.gameObject.rigidbody);
 					this.particleMain.loop = false;
-					this.particleMain.gravityModifier = (float)0;
+					this.particleMain.gravityModifier = 0;
 					this.particleMain.enableEmission = false;
 					this.particleSecondary.loop = false;
 					this.particleSecondary.enableEmission = true;

@@ -43,14 +43,14 @@ public class EnemyArmsMoveRotate : UnityEngine.MonoBehaviour
 		if (this.visible)
 		{
 			// The whole enemy turns at 200 degrees per second.
-			this.globalTransform.Rotate(UnityEngine.Vector3.up * UnityEngine.Time.deltaTime * (float)200);
+			this.globalTransform.Rotate(UnityEngine.Vector3.up * UnityEngine.Time.deltaTime * 200);
 			int i = 0;
 			
 			while (i < 8)
 			{
 				// Each arm swings from 60 degrees to 60 plus maxAngle, shifted by timeOffset times
 				// its index so the arms move out of step.
-				float angle = (float)60 + UnityEngine.Mathf.PingPong((UnityEngine.Time.time + this.timeOffset * i) * this.speed, this.maxAngle);
+				float angle = 60 + UnityEngine.Mathf.PingPong((UnityEngine.Time.time + this.timeOffset * i) * this.speed, this.maxAngle);
 				UnityEngine.Vector3 eulerAngles = this.armTransform[i].localEulerAngles;
 				eulerAngles.x = angle;
 				this.armTransform[i].localEulerAngles = eulerAngles;

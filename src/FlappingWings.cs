@@ -29,7 +29,7 @@ public class FlappingWings : UnityEngine.MonoBehaviour
 		if (this.visible)
 		{
 			// The angle runs from 0 to maxAngle and back at the given speed.
-			float angle = (float)this.oppositeMult * UnityEngine.Mathf.PingPong(UnityEngine.Time.time * this.speed, this.maxAngle);
+			float angle = this.oppositeMult * UnityEngine.Mathf.PingPong(UnityEngine.Time.time * this.speed, this.maxAngle);
 			UnityEngine.Vector3 eulerAngles = this.transform.localEulerAngles;
 			eulerAngles.x = angle;
 			this.transform.localEulerAngles = eulerAngles;

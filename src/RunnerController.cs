@@ -41,6 +41,6 @@ public class RunnerController : UnityEngine.MonoBehaviour
 	
 	public virtual void LastMove (float x, float y)
 	{
-		this.moveVector = new UnityEngine.Vector3(x, y, (float)0);
+		this.moveVector = new UnityEngine.Vector3(x, y, 0);
 	}
 }

@@ -66,7 +66,7 @@ public class RunnerController_TheEnd : UnityEngine.MonoBehaviour
 		this.moveVector = UnityEngine.Vector3.zero;
 		this.rotationDirection = 1;
 		this.direction = UnityEngine.Vector3.forward;
-		this.maxFallSpeedVelocity = (float)40;
+		this.maxFallSpeedVelocity = 40f;
 		this.stopSpeedMult = 6f;
 	}
 	
@@ -91,9 +91,9 @@ public class RunnerController_TheEnd : UnityEngine.MonoBehaviour
 		this.startUpSpeed = this.speed;
 		this.defaultMaxFallSpeed = this.maxFallSpeed;
 		this.defaultGravity = this.gravity;
-		this.characterAnimation["run"].speed = (float)1.10;
-		this.characterAnimation["pullUp"].speed = (float)0.85;
-		this.characterAnimation["doubleJump"].speed = (float)0.75;
+		this.characterAnimation["run"].speed = 1.10f;
+		this.characterAnimation["pullUp"].speed = 0.85f;
+		this.characterAnimation["doubleJump"].speed = 0.75f;
 		this.characterAnimation["run"].wrapMode = UnityEngine.WrapMode.Loop;
 		this.characterAnimation["fall"].wrapMode = UnityEngine.WrapMode.Loop;
 		this.characterAnimation["idle"].wrapMode = UnityEngine.WrapMode.Loop;
@@ -153,7 +153,7 @@ public class RunnerController_TheEnd : UnityEngine.MonoBehaviour
 			case ActionState.Default:
 				
 				this.actionMode = ActionState.Default;
-				this.characterAnimation.CrossFade("run", (float)0.2);
+				this.characterAnimation.CrossFade("run", 0.2f);
 				this.maxFallSpeed = this.defaultMaxFallSpeed;
 				this.speed = this.defaultSpeed;
 				this.isJumping = false;
@@ -163,7 +163,7 @@ public class RunnerController_TheEnd : UnityEngine.MonoBehaviour
 			case ActionState.Jumping:
 				
 				this.actionMode = ActionState.Jumping;
-				this.characterAnimation.CrossFade("jump", (float)0.2);
+				this.characterAnimation.CrossFade("jump", 0.2f);
 				this.canDoubleJumping = true;
 				this.isJumping = true;
 				break;
@@ -171,7 +171,7 @@ public class RunnerController_TheEnd : UnityEngine.MonoBehaviour
 			case ActionState.DoubleJumping:
 				
 				this.actionMode = ActionState.DoubleJumping;
-				this.characterAnimation.CrossFade("doubleJump", (float)0.3);
+				this.characterAnimation.CrossFade("doubleJump", 0.3f);
 				this.isJumping = true;
 				break;
 				
@@ -181,31 +181,31 @@ public class RunnerController_TheEnd : UnityEngine.MonoBehaviour
 				
 				// The "stop" animation plays only while still moving faster than 2 units per
 				// second in the facing direction; otherwise the runner idles.
-				if (this.rotationDirection == 1 && (float)this.character.velocity.x > (float)2 || this.rotationDirection == -1 && !((float)this.character.velocity.x >= (float)-2))
-					this.characterAnimation.CrossFade("stop", (float)0.2);
+				if (this.rotationDirection == 1 && this.character.velocity.x > 2 || this.rotationDirection == -1 && this.character.velocity.x < -2)
+					this.characterAnimation.CrossFade("stop", 0.2f);
 				else
-					this.characterAnimation.CrossFade("idle", (float)0.2);
+					this.characterAnimation.CrossFade("idle", 0.2f);
 				
 				break;
 				
 			case ActionState.Falling:
 				
 				this.actionMode = ActionState.Falling;
-				this.characterAnimation.CrossFade("fall", (float)0.3);
+				this.characterAnimation.CrossFade("fall", 0.3f);
 				this.isJumping = false;
 				break;
 				
 			case ActionState.PullUp:
 				
 				this.actionMode = ActionState.PullUp;
-				this.characterAnimation.CrossFade("pullUp", (float)0.2);
+				this.characterAnimation.CrossFade("pullUp", 0.2f);
 				this.pullUp = false;
 				break;
 				
 			case ActionState.FinishLevelDance:
 				
 				this.actionMode = ActionState.FinishLevelDance;
-				this.characterAnimation.CrossFade("finishLevel", (float)0.2);
+				this.characterAnimation.CrossFade("finishLevel", 0.2f);
 				this.stopping = true;
 				break;
 		}
@@ -221,7 +221,7 @@ public class RunnerController_TheEnd : UnityEngine.MonoBehaviour
 			// the anti-bump factor before scaling by speed.
 			this.moveVector = this.characterTransform.TransformDirection(this.direction);
 			this.moveVector.Normalize();
-			this.moveVector -= new UnityEngine.Vector3((float)0, this.antiBumpFactor, (float)0);
+			this.moveVector -= new UnityEngine.Vector3(0, this.antiBumpFactor, 0);
 			
 			if (this.stopping)
 			{
@@ -232,7 +232,7 @@ public class RunnerController_TheEnd : UnityEngine.MonoBehaviour
 				this.stopSpeed = UnityEngine.Mathf.Floor(this.stopSpeed * 100) / 100;
 				this.moveVector = this.moveVector * this.stopSpeed;
 				// Clamps horizontal motion so braking never reverses the runner past zero.
-				this.moveVector.x = this.rotationDirection != 1 ? UnityEngine.Mathf.Min(this.moveVector.x, (float)0) : UnityEngine.Mathf.Max(this.moveVector.x, (float)0);
+				this.moveVector.x = this.rotationDirection != 1 ? UnityEngine.Mathf.Min(this.moveVector.x, 0) : UnityEngine.Mathf.Max(this.moveVector.x, 0);
 				// Any horizontal input toggles the stopping state.
 				this.stopping = !(this.positive_x || this.negative_x) ? this.stopping : !this.stopping;
 			}
@@ -242,7 +242,7 @@ public class RunnerController_TheEnd : UnityEngine.MonoBehaviour
 				this.stopSpeed = this.speed;
 			}
 			else
-				this.moveVector = this.moveVector * (float)0;
+				this.moveVector = this.moveVector * 0;
 			
 			if (!this.stopping)
 				this.ActionMode(ActionState.Default);
@@ -255,7 +255,7 @@ public class RunnerController_TheEnd : UnityEngine.MonoBehaviour
 		{
 			// Upward velocity already present adds half its value to the jump; for example
 			// jumpSpeed 25 with velocity 10 gives 30.
-			this.moveVector.y = (float)this.character.velocity.y >= (float)0 ? this.jumpSpeed + (float)this.character.velocity.y / (float)2 : this.jumpSpeed;
+			this.moveVector.y = this.character.velocity.y >= 0 ? this.jumpSpeed + this.character.velocity.y / 2 : this.jumpSpeed;
 			this.ActionMode(ActionState.Jumping);
 		}
 		// A double jump needs a first jump this airtime and the runner off the ground.
@@ -272,10 +272,10 @@ public class RunnerController_TheEnd : UnityEngine.MonoBehaviour
 		{
 			this.ActionMode(ActionState.PullUp);
 			this.moveVector.y = 2;
-			this.moveVector.x = (float)System.Math.Floor((float)this.rotationDirection * (float)3);
+			this.moveVector.x = this.rotationDirection * 3;
 			// Gravity is turned off during the pull-up; the trigger coroutine restores it when the
 			// animation ends.
-			this.gravity = (float)0;
+			this.gravity = 0;
 		}
 	}
 	
@@ -287,14 +287,14 @@ public class RunnerController_TheEnd : UnityEngine.MonoBehaviour
 	
 	public virtual void ApplyGravity ()
 	{
-		this.moveVector -= new UnityEngine.Vector3((float)0, this.gravity, (float)0) * UnityEngine.Time.deltaTime;
+		this.moveVector -= new UnityEngine.Vector3(0, this.gravity, 0) * UnityEngine.Time.deltaTime;
 		
 		// Airborne fall speed is capped at 40; grounded it is held at -9 so the controller keeps
 		// pressing into the ground.
 		if (!this.character.isGrounded)
 			this.moveVector.y = UnityEngine.Mathf.Max(this.moveVector.y, -this.maxFallSpeedVelocity);
 		else
-			this.moveVector.y = UnityEngine.Mathf.Max(this.moveVector.y, (float)-9);
+			this.moveVector.y = UnityEngine.Mathf.Max(this.moveVector.y, -9);
 	}
 	
 	public virtual void Falling ()
@@ -302,13 +302,13 @@ public class RunnerController_TheEnd : UnityEngine.MonoBehaviour
 		if (!this.character.isGrounded)
 		{
 			// Falling starts only when moving downward and not just sliding along a wall.
-			if ((float)this.character.velocity.y >= (float)0 || this.character.collisionFlags == UnityEngine.CollisionFlags.CollidedSides)
+			if (this.character.velocity.y >= 0 || this.character.collisionFlags == UnityEngine.CollisionFlags.CollidedSides)
 				return;
 			this.ActionMode(ActionState.Falling);
 			
 			// A 3-unit ray from 1 unit ahead detects ground early enough to switch back to running
 			// before landing.
-			if (this.HitGround((float)3, (float)1, (float)0))
+			if (this.HitGround(3, 1, 0))
 				this.ActionMode(ActionState.Default);
 		}
 	}
@@ -317,9 +317,9 @@ public class RunnerController_TheEnd : UnityEngine.MonoBehaviour
 	{
 		// The offset is mirrored by the facing direction so the ray is cast in front of the
 		// runner.
-		UnityEngine.Vector3 rayOrigin = this.characterTransform.position + new UnityEngine.Vector3(xOffset, (float)0, (float)0) * (float)this.rotationDirection;
+		UnityEngine.Vector3 rayOrigin = this.characterTransform.position + new UnityEngine.Vector3(xOffset, 0, 0) * this.rotationDirection;
 		UnityEngine.RaycastHit raycastHit;
-		bool hit = UnityEngine.Physics.Raycast(rayOrigin, new UnityEngine.Vector3((float)this.rotationDirection * xDirection, (float)-1, (float)0), out raycastHit, rayLength);
+		bool hit = UnityEngine.Physics.Raycast(rayOrigin, new UnityEngine.Vector3(this.rotationDirection * xDirection, -1, 0), out raycastHit, rayLength);
 		return hit;
 	}
 	
@@ -329,18 +329,18 @@ public class RunnerController_TheEnd : UnityEngine.MonoBehaviour
 		this.groundNormal.x = !this.character.isGrounded ? 0 : this.groundNormal.x;
 		
 		if (this.actionMode != ActionState.FinishLevelDance)
-			this.characterTransform.rotation = UnityEngine.Quaternion.LookRotation(new UnityEngine.Vector3((float)this.rotationDirection, this.groundNormal.x, (float)0));
+			this.characterTransform.rotation = UnityEngine.Quaternion.LookRotation(new UnityEngine.Vector3(this.rotationDirection, this.groundNormal.x, 0));
 		else if (this.actionMode == ActionState.FinishLevelDance)
 		{
 			// The finish dance spins the runner at 60 degrees per second until it snaps to face
 			// 180 degrees.
-			this.characterTransform.Rotate(UnityEngine.Vector3.up * UnityEngine.Time.deltaTime * (float)60);
+			this.characterTransform.Rotate(UnityEngine.Vector3.up * UnityEngine.Time.deltaTime * 60);
 			
 			if (this.characterTransform.rotation.y > 0.999f)
-				this.characterTransform.rotation = UnityEngine.Quaternion.Euler((float)0, 180, (float)0);
+				this.characterTransform.rotation = UnityEngine.Quaternion.Euler(0, 180, 0);
 		}
 		else
-			this.characterTransform.rotation = UnityEngine.Quaternion.LookRotation(new UnityEngine.Vector3((float)this.rotationDirection, (float)0, (float)0));
+			this.characterTransform.rotation = UnityEngine.Quaternion.LookRotation(new UnityEngine.Vector3(this.rotationDirection, 0, 0));
 	}
 	
 	/// <summary>
@@ -365,9 +365,9 @@ public class RunnerController_TheEnd : UnityEngine.MonoBehaviour
 				this.characterTransform.position = pullUpPosition;
 				// Waits slightly less than the clip length, since the clip plays at 0.85 speed and
 				// stopping is cut short by a factor of 1.2.
-				yield return new UnityEngine.WaitForSeconds(this.characterAnimation["pullUp"].length / (float)1.20);
-				this.moveVector.x = (float)0;
-				this.moveVector.y = (float)0;
+				yield return new UnityEngine.WaitForSeconds(this.characterAnimation["pullUp"].length / 1.20f);
+				this.moveVector.x = 0;
+				this.moveVector.y = 0;
 				this.gravity = this.defaultGravity;
 				break;
 		}
