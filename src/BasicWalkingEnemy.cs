@@ -80,9 +80,7 @@ public class BasicWalkingEnemy : UnityEngine.MonoBehaviour
 	
 	public virtual void OnTriggerEnter (UnityEngine.Collider col)
 	{
-		string colTag = col.tag;
-		
-		switch (colTag)
+		switch (col.tag)
 		{
 			// Turn triggers reverse the walk direction and face the enemy the new way.
 			case "enemyWalkShift":

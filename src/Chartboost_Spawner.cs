@@ -26,9 +26,9 @@ public class Chartboost_Spawner : UnityEngine.MonoBehaviour
 	
 	public virtual void CheckChartboostGO ()
 	{
-		UnityEngine.GameObject destroyObject = null;
+		UnityEngine.GameObject destroyObject = UnityEngine.GameObject.Find("Chartboost");
 		
-		if (destroyObject = UnityEngine.GameObject.Find("Chartboost"))
+		if (destroyObject)
 			UnityEngine.Object.Destroy(destroyObject);
 		
 		UnityEngine.GameObject newObject = UnityEngine.Object.Instantiate(this.chartboost, UnityEngine.Vector3.zero, UnityEngine.Quaternion.identity) as UnityEngine.GameObject;

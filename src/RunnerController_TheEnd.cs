@@ -319,8 +319,7 @@ public class RunnerController_TheEnd : UnityEngine.MonoBehaviour
 		// runner.
 		UnityEngine.Vector3 rayOrigin = this.characterTransform.position + new UnityEngine.Vector3(xOffset, 0, 0) * this.rotationDirection;
 		UnityEngine.RaycastHit raycastHit;
-		bool hit = UnityEngine.Physics.Raycast(rayOrigin, new UnityEngine.Vector3(this.rotationDirection * xDirection, -1, 0), out raycastHit, rayLength);
-		return hit;
+		return UnityEngine.Physics.Raycast(rayOrigin, new UnityEngine.Vector3(this.rotationDirection * xDirection, -1, 0), out raycastHit, rayLength);
 	}
 	
 	public virtual void RotateCharacterForward ()
@@ -348,9 +347,7 @@ public class RunnerController_TheEnd : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual System.Collections.IEnumerator OnTriggerEnter (UnityEngine.Collider col)
 	{
-		string colTag = col.tag;
-		
-		switch (colTag)
+		switch (col.tag)
 		{
 			case "pullUp":
 				
